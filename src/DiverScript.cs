@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DiverScript : MonoBehaviour
+{
+    public bool readyForTrick;
+}
