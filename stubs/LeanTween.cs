@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum LeanTweenType { linear, easeOutSine, easeOutBounce, easeOutElastic }
+public enum LeanTweenType { easeOutSine, easeOutBounce, easeOutElastic }
 
 public class LTDescr
 {
@@ -54,7 +54,7 @@ public class LeanTween : MonoBehaviour
         }
     }
 
-    // The standard Penner curves.
+    // The standard Penner curves; the last is easeOutElastic.
     static float Ease(LeanTweenType ease, float t) => ease switch
     {
         LeanTweenType.easeOutSine => MathF.Sin(t * MathF.PI / 2),
@@ -62,7 +62,6 @@ public class LeanTween : MonoBehaviour
             : t < 2 / 2.75f ? 7.5625f * (t -= 1.5f / 2.75f) * t + 0.75f
             : t < 2.5f / 2.75f ? 7.5625f * (t -= 2.25f / 2.75f) * t + 0.9375f
             : 7.5625f * (t -= 2.625f / 2.75f) * t + 0.984375f,
-        LeanTweenType.easeOutElastic => MathF.Pow(2, -10 * t) * MathF.Sin((t - 0.075f) * 2 * MathF.PI / 0.3f) + 1,
-        _ => t
+        _ => MathF.Pow(2, -10 * t) * MathF.Sin((t - 0.075f) * 2 * MathF.PI / 0.3f) + 1
     };
 }
