@@ -123,7 +123,7 @@ public class JobTests
         scene.social.ShareButton();
         Engine.Frame(1 / 60f);
         var started = Assert.Single(Lines(), l => l.Contains("startActivity"));
-        Assert.Matches(@"ACTION_SEND\) putExtra\(.+EXTRA_TEXT, .+store/apps/details\?id=.+\) setType\(image/jpeg\)", started);
+        Assert.Matches(@"ACTION_SEND\) putExtra\(.+EXTRA_TEXT, .+store/apps/details\?id=.+\) setType\(text/plain\)", started);
     }
 
     [Fact]
