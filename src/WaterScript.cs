@@ -41,7 +41,7 @@ public class WaterScript : MonoBehaviour
                 // The splash is placed under the collider in x and z but at a fixed surface height
                 // of 0.37.
                 pos.y = 0.37f;
-                waterClone = Instantiate(waterPrefab, pos, splashRotator.rotation) as GameObject;
+                waterClone = Instantiate(waterPrefab, pos, splashRotator.rotation);
                 mainAudio.PlayOneShot(splash1, 0.8f);
                 Time.timeScale = 0.8f;
                 hitWater = true;

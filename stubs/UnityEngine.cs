@@ -28,12 +28,12 @@ public class Object
 {
     public string name;
 
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+    public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
     {
         var clone = new GameObject(original.name + "(Clone)");
         clone.transform.position = position;
         clone.transform.rotation = rotation;
-        return clone;
+        return clone as T;
     }
 
     public static void Destroy(Object obj)
