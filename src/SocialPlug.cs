@@ -55,7 +55,7 @@ public class SocialPlug : MonoBehaviour
     {
         // Each value is URL-escaped so spaces, quotes and the embedded store link stay inside a
         // single query parameter.
-        Application.OpenURL("http://twitter.com/intent/tweet?text="+WWW.EscapeURL("Become the utlimate cliff diver! Play '" +AppName+"' on Google Play https://play.google.com/store/apps/details?id="+AndroidBundleID)+"&url="+WWW.EscapeURL("\t")+"&related="+WWW.EscapeURL("\t")+"&lang="+WWW.EscapeURL("en"));
+        Application.OpenURL(Address+"?text="+WWW.EscapeURL("Become the utlimate cliff diver! Play '" +AppName+"' on Google Play https://play.google.com/store/apps/details?id="+AndroidBundleID)+"&url="+WWW.EscapeURL("\t")+"&related="+WWW.EscapeURL("\t")+"&lang="+WWW.EscapeURL("en"));
     }
 
     public void RateButton()
