@@ -84,9 +84,9 @@ public class TitleManager : MonoBehaviour
     /// i indexes navSound, so the list needs at least four clips (0–3). The delay is in scaled
     /// time, so Time.timeScale changes stretch it.
     /// </summary>
-    IEnumerator PlayNavSound(int i, float value)
+    IEnumerator PlayNavSound(int i, float delay)
     {
-        yield return new WaitForSeconds(value);
+        yield return new WaitForSeconds(delay);
         navAudio.PlayOneShot(navSound[i], 1.0f);
     }
 }
